@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Granted is 0 and denied is -1, so test against GRANTED, not sign.
+/// </summary>
+public enum AN_PermissionState {
+	PERMISSION_GRANTED = 0,
+	PERMISSION_DENIED = -1,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts at 1, so default value 0 matches no member.
+/// </summary>
+public enum AN_SoomlaEventType {
+	SOOMLA_EVENT_STARTED = 1,
+	SOOMLA_EVENT_FINISHED = 2,
+	SOOMLA_EVENT_CNACELED = 3,
+	SOOMLA_EVENT_FAILED = 4
+}

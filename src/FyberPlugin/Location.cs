@@ -1,0 +1,11 @@
+namespace FyberPlugin
+{
+    public class Location
+    {
+        public Location()
+        {
+        }
+        public double Long { get; set; }
+        public double Lat { get; set; }
+    }
+}

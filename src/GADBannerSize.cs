@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts at 1; default 0 is not a banner size.
+/// </summary>
+public enum GADBannerSize { 
+	BANNER = 1,
+	SMART_BANNER = 2,
+	FULL_BANNER = 3,
+	LEADERBOARD = 4,
+	MEDIUM_RECTANGLE = 5
+}

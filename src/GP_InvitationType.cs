@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Explicit values: real-time is 0, turn-based is 1.
+/// </summary>
+public enum GP_InvitationType {
+	INVITATION_TYPE_REAL_TIME = 0,
+	INVITATION_TYPE_TURN_BASED = 1
+
+}
