@@ -46,6 +46,13 @@ public class PlayerControler : MonoBehaviour {
 
     public void CheckFinishStatus()
     {
+        GameManager.LevelCleared = true;
+        int mission = Application.loadedLevel - 3;
+        if (PlayerPrefs.GetInt("levelscleared") < mission + 1)
+            PlayerPrefs.SetInt("levelscleared", mission + 1);
+        PlayerPrefs.SetInt("TotalWins", PlayerPrefs.GetInt("TotalWins") + 1);
+        PlayerPrefs.SetInt("Achievement", 1);
+        PlayerPrefs.SetInt("AchievementNo", mission);
     }
 
     void Awake()

@@ -125,17 +125,17 @@ public class gamplaymanager : MonoBehaviour
 
     void loadlevel()
     {
-        Application.LoadLevel(Application.loadedLevel);
+        async1 = Application.LoadLevelAsync(Application.loadedLevel);
     }
     void loadnextlevel()
     {
-        Application.LoadLevel(Application.loadedLevel + 1);
+        async1 = Application.LoadLevelAsync(Application.loadedLevel + 1);
     }
 
     void levelMenu()
     {
         // Always loads build index 2, whatever level is current.
-        Application.LoadLevel(2);
+        async1 = Application.LoadLevelAsync(2);
     }
 
 }
