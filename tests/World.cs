@@ -21,7 +21,14 @@ public abstract class World
     protected static void Load(int buildIndex)
     {
         Application.LoadLevel(buildIndex);
-        EngineHost.Frame(1f / 30);
+        Step();
+    }
+
+    /// <summary>Runs frames of 1/30 s.</summary>
+    protected static void Step(int frames = 1)
+    {
+        for (; frames > 0; frames--)
+            EngineHost.Frame(1f / 30);
     }
 
     protected static T Find<T>() where T : Component => EngineHost.Objects.Select(g => g.GetComponent<T>()).First(c => c != null);

@@ -1,6 +1,7 @@
-// Stand-in for the AdMob plug-in: an interstitial is loaded when asked for (OnInterstitialLoaded)
-// and used up when shown (OnInterstitialOpened); banners get ids and are removed by id.
+// Stand-in for the AdMob plug-in: an interstitial asked for is loaded a frame later
+// (OnInterstitialLoaded) and used up when shown (OnInterstitialOpened); banners get ids and are removed by id.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,8 +24,11 @@ public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
 
     public void SetInterstisialsUnitID(string adUnitId) => interstitialUnitId = adUnitId;
 
-    public void LoadInterstitialAd()
+    public void LoadInterstitialAd() => StartCoroutine(LoadInterstitial());
+
+    IEnumerator LoadInterstitial()
     {
+        yield return null;
         interstitialLoaded = true;
         OnInterstitialLoaded();
     }

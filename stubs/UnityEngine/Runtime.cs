@@ -192,7 +192,7 @@ namespace UnityEngine
                     foreach (var line in File.ReadAllLines(EngineHost.PrefsFile).Where(l => l.Contains('=')))
                     {
                         var kind = line.Substring(0, line.IndexOf(' '));
-                        var key = line.Substring(kind.Length + 1, line.IndexOf('=') - kind.Length - 1);
+                        var key = line.Substring(kind.Length + 1, line.IndexOf('=') - kind.Length - 1).Trim();
                         var text = line.Substring(line.IndexOf('=') + 1);
                         values[key] = kind == "int" ? int.Parse(text, CultureInfo.InvariantCulture)
                             : kind == "float" ? float.Parse(text, CultureInfo.InvariantCulture) : (object)text;
