@@ -1,5 +1,6 @@
 // Engine stand-in: Unity's built-in components and assets as plain data holders. Nothing is drawn,
-// simulated or animated; a sound that starts is printed with its clip's name.
+// simulated or animated; a sound that starts is printed with its clip's name while
+// AudioListener.volume is above 0.
 using System;
 using System.Collections.Generic;
 
@@ -48,7 +49,11 @@ namespace UnityEngine
         }
 
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip sound) => Console.WriteLine("Sound " + sound?.name);
+        public void PlayOneShot(AudioClip sound)
+        {
+            if (AudioListener.volume > 0)
+                Console.WriteLine("Sound " + sound?.name);
+        }
     }
 
     public class Animation : Component

@@ -147,10 +147,16 @@ namespace UnityEngine
         }
 
         // Ends the scene: every object not kept is destroyed, then the new scene is built and woken.
+        // A level that is not in the build is not loaded: an error is printed and the current scene stays.
         static void Load(int level)
         {
             pendingLevel = -1;
             loads.Clear();
+            if (!scenes.ContainsKey(level))
+            {
+                Console.WriteLine("Error: scene " + level + " is not in the build; not loaded");
+                return;
+            }
             objects.Where(g => g.transform.parent == null && !g.kept).ToList().ForEach(Object.Destroy);
             Application.loadedLevel = level;
             Application.loadedLevelName = scenes[level].name;
@@ -256,7 +262,11 @@ namespace UnityEngine
     public static class QualitySettings
     {
         static int level;
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) => level = index;
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true)
+        {
+            level = index;
+            Console.WriteLine("Quality level " + index);
+        }
         public static int GetQualityLevel() => level;
     }
 
