@@ -32,13 +32,13 @@ public class CameraAngel : MonoBehaviour {
         transform.LookAt(Target);
         transform.position = Vector3.MoveTowards(transform.position, Waypoint[currentPoint].position, 0.5f * Time.deltaTime);
         dist = Vector3.Distance(transform.position, Waypoint[currentPoint].position);
-        // Closer than 1 unit advances; from the last point, a random one is jumped to.
+        // Closer than 1 unit advances; closer than 1 unit to the last point, a random one is jumped to.
         if (dist < 1 && currentPoint < Waypoint.Length - 1)
         {
             currentPoint++;
 
         }
-        else if (currentPoint == Waypoint.Length - 1)
+        else if (dist < 1 && currentPoint == Waypoint.Length - 1)
         { currentPoint = UnityEngine.Random.Range(0, Waypoint.Length);
             transform.position = Waypoint[currentPoint].position;
         }

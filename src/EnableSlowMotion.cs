@@ -32,5 +32,6 @@ public class EnableSlowMotion : MonoBehaviour {
     void ResetTime()
     {
         Time.timeScale = 1;
+        FocusCam.localPosition = Prev_Pos;
     }
 }

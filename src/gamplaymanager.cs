@@ -118,7 +118,7 @@ public class gamplaymanager : MonoBehaviour
         loadingmenu.gameObject.SetActive(true);
         if (current_menu != null)
         {
-            current_menu.gameObject.SetActive(true);
+            current_menu.gameObject.SetActive(false);
         }
         Invoke("levelMenu", 1);
     }

@@ -37,12 +37,13 @@ public class EffectTests : World
         Assert.Equal(Vector3.Distance(w[0], w[1]) - 1, Vector3.Distance(t.position, w[1]), 3);
         Assert.True(Vector3.Distance(t.rotation * new Vector3(0, 0, 1), (fly.Target.position - t.position).normalized) < 0.01f);
         var p = t.position;
-        for (int f = 0; f < 900 && Vector3.Distance(p, t.position) < 0.1f; f++)
+        for (int f = 0; f < 1500 && Vector3.Distance(p, t.position) < 0.1f; f++)
         {
             p = t.position;
             Step();
         }
         Assert.True(Vector3.Distance(p, t.position) > 0.1f);
+        Assert.True(Vector3.Distance(p, w[^1]) < 1.1f); // the last waypoint is reached before the jump
         Assert.Contains(w, x => Vector3.Distance(x, t.position) < 0.001f);
 
         var o = Find<RotateCamera>();
