@@ -23,7 +23,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void E1_CamerasFollowTheirWaypoints()
+    public void CamerasFollowTheirWaypoints()
     {
         Load(2);
         var fly = Find<CameraAngel>();
@@ -60,7 +60,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void E1_MouseLookTurnsWithTheMouse()
+    public void MouseLookTurnsWithTheMouse()
     {
         var l = new[] { MouseLook.RotationAxes.MouseXAndY, MouseLook.RotationAxes.MouseX, MouseLook.RotationAxes.MouseY }
             .Select(a => { var m = new GameObject("x").AddComponent<MouseLook>(); m.axes = a; return m.transform; }).ToArray();
@@ -78,7 +78,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void E2_RiderLimbsReachTheirTargets()
+    public void RiderLimbsReachTheirTargets()
     {
         Load(3);
         var ik = Find<IKHandler>();
@@ -96,7 +96,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void E3_RagdollProjectsJointsAndScalesMasses()
+    public void RagdollProjectsJointsAndScalesMasses()
     {
         Application.LoadLevel(3);
         var bones = new[] { "Hips", "Spine", "Head" }.Select(Named).ToArray();
@@ -111,7 +111,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void E4_UiEffectsAnimateHideAndPlay()
+    public void UiEffectsAnimateHideAndPlay()
     {
         Load(2);
         var img = Find<ChangeSprites>().GetComponent<Image>();
@@ -139,7 +139,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void E5_QuadMeshesSplitAndAreReused()
+    public void QuadMeshesSplitAndAreReused()
     {
         RALNEVANQuads.Cleanup();
         var m = RALNEVANQuads.GetMeshes(150, 100);

@@ -16,7 +16,7 @@ public class MenuTests : World
     static string Offered() => Assert.Single(Panel, On);
 
     [Fact]
-    public void M1_FirstLaunchSetsDefaultsOnce()
+    public void FirstLaunchSetsDefaultsOnce()
     {
         Load(2);
         Assert.Equal(new[] { 167f, 170f, 149f, 160f }, new[] { "SpeedValue", "AccValue", "StaminaValue", "FinishValue" }.Select(k => PlayerPrefs.GetFloat(k)));
@@ -35,7 +35,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void M2_MissionPanelShowsRequirements()
+    public void MissionPanelShowsRequirements()
     {
         PlayerPrefs.SetInt("levelscleared", 1);
         Load(2);
@@ -48,7 +48,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void M3_AcceptLoadsTheMissionAfterThreeSeconds()
+    public void AcceptLoadsTheMissionAfterThreeSeconds()
     {
         PlayerPrefs.SetInt("MissionSelected", 1);
         Load(2);
@@ -61,7 +61,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void M4_SoundTogglesMute()
+    public void SoundTogglesMute()
     {
         PlayerPrefs.SetInt("foo", 1);
         Load(2);
@@ -72,7 +72,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void M5_QualityButtonsSetLevel()
+    public void QualityButtonsSetLevel()
     {
         Load(2);
         var m = Find<MenuManger>();
@@ -85,7 +85,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void M6_MenuButtonsSwitchPanelsQuitAndOpenLinks()
+    public void MenuButtonsSwitchPanelsQuitAndOpenLinks()
     {
         Load(2);
         var m = Find<MenuManger>();
@@ -101,7 +101,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void M7_BuyEnergyGivesUnlimitedEnergy()
+    public void BuyEnergyGivesUnlimitedEnergy()
     {
         PlayerPrefs.SetInt("Fisttime", 1);
         PlayerPrefs.SetInt("Cash", 200000);
@@ -119,7 +119,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void M8_EnergyBarShowsFlooredPercent()
+    public void EnergyBarShowsFlooredPercent()
     {
         PlayerPrefs.SetInt("Fisttime", 1);
         Set(("Energy", 0.756f));
@@ -129,7 +129,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void M9_UpgradeAddsGainsAndRefreshesMission()
+    public void UpgradeAddsGainsAndRefreshesMission()
     {
         Stats(167, 170, 149, 150);
         PlayerPrefs.SetInt("Cash", 30000);
@@ -147,7 +147,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void M10_SkinsPreviewBuyAndApply()
+    public void SkinsPreviewBuyAndApply()
     {
         PlayerPrefs.SetInt("Cash", 70000);
         Load(2);
@@ -232,7 +232,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void M11_CashLabelFollowsSavedCash()
+    public void CashLabelFollowsSavedCash()
     {
         PlayerPrefs.SetInt("Cash", 1234);
         Load(2);

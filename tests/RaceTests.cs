@@ -13,7 +13,7 @@ public class RaceTests : World
     static int Ads(string output) => output.Split('\n').Count(l => l.EndsWith("shown"));
 
     [Fact]
-    public void R1_StartZoneShowsStartAndSwapsCameras()
+    public void StartZoneShowsStartAndSwapsCameras()
     {
         Load(3);
         EngineHost.Trigger(Named("StartZone"), Named("Horse"));
@@ -24,7 +24,7 @@ public class RaceTests : World
     }
 
     [Fact]
-    public void R2_RunningClampsSlowsFillsAndSteers()
+    public void RunningClampsSlowsFillsAndSteers()
     {
         PlayerPrefs.SetFloat("SpeedValue", 50); // MaxSpeed 0.7
         PlayerPrefs.SetFloat("AccValue", 170);
@@ -50,7 +50,7 @@ public class RaceTests : World
     [InlineData(64, "PERFECT", "Perfect", 0, 1, 1.3f)]
     [InlineData(67, "GOOD", "Good", 0, 1, 1.5f)]
     [InlineData(75, "LATE", "LateAnimation", 1, 0, 1)]
-    public void R3_BoostJudgesTheArrowHeight(int frames, string verdict, string anim, float r, float g, float speed)
+    public void BoostJudgesTheArrowHeight(int frames, string verdict, string anim, float r, float g, float speed)
     {
         PlayerPrefs.SetFloat("SpeedValue", 200);
         Load(4);
@@ -68,7 +68,7 @@ public class RaceTests : World
     }
 
     [Fact]
-    public void R3_Scene1HintStopsArrowInPerfectBand()
+    public void Scene1HintStopsArrowInPerfectBand()
     {
         Load(3);
         P.Boost();
@@ -85,7 +85,7 @@ public class RaceTests : World
     }
 
     [Fact]
-    public void R4_FinishClearsTheLevel()
+    public void FinishClearsTheLevel()
     {
         PlayerPrefs.SetFloat("Energy", 1);
         Load(0);
@@ -111,7 +111,7 @@ public class RaceTests : World
     }
 
     [Fact]
-    public void R4_InfiniteEnergyAndHigherClearsAreKept()
+    public void InfiniteEnergyAndHigherClearsAreKept()
     {
         PlayerPrefs.SetFloat("Energy", 0.5f);
         PlayerPrefs.SetInt("InfiniteEnergy", 1);
@@ -125,7 +125,7 @@ public class RaceTests : World
     }
 
     [Fact]
-    public void R5_PauseAndResume()
+    public void PauseAndResume()
     {
         Load(0);
         Load(3);
@@ -148,7 +148,7 @@ public class RaceTests : World
     [InlineData("Replay", 3)]
     [InlineData("Next", 4)]
     [InlineData("Mainmenu", 2)]
-    public void R6_RaceMenusLoadAfterASecond(string button, int level)
+    public void RaceMenusLoadAfterASecond(string button, int level)
     {
         Load(3);
         var horse = Named("Horse");
@@ -162,7 +162,7 @@ public class RaceTests : World
     }
 
     [Fact]
-    public void R7_LoadingTextShowsProgress()
+    public void LoadingTextShowsProgress()
     {
         Load(3);
         var horse = Named("Horse");
@@ -176,7 +176,7 @@ public class RaceTests : World
     }
 
     [Fact]
-    public void R8_SlowMotionZone()
+    public void SlowMotionZone()
     {
         Load(3);
         var cam = Named("FocusCamera").transform;
@@ -192,7 +192,7 @@ public class RaceTests : World
     }
 
     [Fact]
-    public void R9_SpaceTogglesRainAndWind()
+    public void SpaceTogglesRainAndWind()
     {
         Load(3);
         var rain = Find<BaseRainScript>();

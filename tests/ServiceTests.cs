@@ -11,7 +11,7 @@ public class ServiceTests : World
     static int Pending(string m) => SA_Singleton<AndroidNotificationManager>.Instance.LoadPendingNotifications(true).Count(n => n.message == m);
 
     [Fact]
-    public void M12_CashPacksAreAnsweredUnpaid()
+    public void CashPacksAreAnsweredUnpaid()
     {
         PlayerPrefs.SetInt("Cash", 1000);
         Load(2);
@@ -41,7 +41,7 @@ public class ServiceTests : World
     }
 
     [Fact]
-    public void M13_RewardVideoButtonFollowsChartboost()
+    public void RewardVideoButtonFollowsChartboost()
     {
         Load(0);
         Load(2);
@@ -59,7 +59,7 @@ public class ServiceTests : World
     }
 
     [Fact]
-    public void M14_AdsManagerStaysAndShowsAdsInOrder()
+    public void AdsManagerStaysAndShowsAdsInOrder()
     {
         Load(0);
         var ads = Find<AdsManager>();
@@ -74,7 +74,7 @@ public class ServiceTests : World
     }
 
     [Fact]
-    public void M15_BonusAndRefillPopupsCloseWithClick()
+    public void BonusAndRefillPopupsCloseWithClick()
     {
         PlayerPrefs.SetString("CoinInitialTime", Ago(25 * 3600));
         PlayerPrefs.SetInt("Fisttime", 1);
@@ -127,7 +127,7 @@ public class ServiceTests : World
     }
 
     [Fact]
-    public void M16_FinalNameSavesAndLabelsShowIt()
+    public void FinalNameSavesAndLabelsShowIt()
     {
         Load(1);
         Find<InputField>().text = "Ann";
@@ -137,7 +137,7 @@ public class ServiceTests : World
     }
 
     [Fact]
-    public void M17_PlayGamesConnectsPostsWinsAndUnlocksAchievement()
+    public void PlayGamesConnectsPostsWinsAndUnlocksAchievement()
     {
         PlayerPrefs.SetInt("TotalWins", 7);
         PlayerPrefs.SetInt("Achievement", 1);
@@ -155,7 +155,7 @@ public class ServiceTests : World
     }
 
     [Fact]
-    public void M18_TapLoadsNextSceneOnceAfterHalfSecond()
+    public void TapLoadsNextSceneOnceAfterHalfSecond()
     {
         Load(0);
         var tap = Find<TaptoContinue>();
