@@ -4,10 +4,6 @@ using UnityEngine.UI;
 public class EnergyManagment : MonoBehaviour {
 
     public Text EnergyText;
-	public EnergyManagment()
-	{
-		
-	}
 	
 	private void OnEnable()
 	{

@@ -60,7 +60,7 @@ public class Horse_TeamSkin_Managment : MonoBehaviour
     //To Initailize All Skin Button
     public void Initialize()
     {
-        string tempSkins = PlayerPrefs.GetString("HorseSkins"); ;
+        string tempSkins = PlayerPrefs.GetString("HorseSkins");
         for (int i = 0; i < HorseSkins.Length; i++)
         {
             if (tempSkins[i] == '1')

@@ -142,7 +142,7 @@ public class MenuManger : MonoBehaviour {
             }
 
         }
-        SoundBool = (PlayerPrefs.GetInt("foo") == 1) ? true : false;
+        SoundBool = PlayerPrefs.GetInt("foo") == 1;
         ToggleSound();
 
     }
@@ -173,14 +173,14 @@ public class MenuManger : MonoBehaviour {
 
     void level1load()
     {
-        Application.LoadLevel((PlayerPrefs.GetInt("MissionSelected")) + 3);
+        Application.LoadLevel(PlayerPrefs.GetInt("MissionSelected") + 3);
        
     }
 
     public void Sound()
     {
         PlayerPrefs.SetInt("foo", (PlayerPrefs.GetInt("foo") == 1 ? 0 : 1));
-        SoundBool = (PlayerPrefs.GetInt("foo") == 1 ? true : false);
+        SoundBool = PlayerPrefs.GetInt("foo") == 1;
         ToggleSound();
     }
 

@@ -84,7 +84,7 @@ public class NotificationsScript : MonoBehaviour
                 PlayerPrefs.SetInt("EnergyTimerSet", 1);
                 PlayerPrefs.SetString("EnergyInitialTime", DateTime.Now.ToString());
 
-                LocalNotificationManager.ScheduleLocalNotification("Horse Racing 3D", energyNotMsg, (int)energyRefillTimeMinutes*60, smallIconName, largeIconName, string.Empty, bigPicEnergy, true);
+                LocalNotificationManager.ScheduleLocalNotification("Horse Racing 3D", energyNotMsg, energyRefillTimeMinutes*60, smallIconName, largeIconName, string.Empty, bigPicEnergy, true);
             }
         }
         else

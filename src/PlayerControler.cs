@@ -26,8 +26,6 @@ public class PlayerControler : MonoBehaviour {
     public float startSpeed;
     public float CurrentSpeed;
 
-    IEnumerator Mycoroutine, Mycoroutine2;
-
     public GameObject Hint;
     bool ClickAgain = false;
 
@@ -79,9 +77,7 @@ public class PlayerControler : MonoBehaviour {
         BoostClickFirst = true;
         BoostClickSecond = false;
         StopCorutine = false;
-        Mycoroutine = StartCalculating(3);
 
-        anim = GetComponent<Animator>();
         CurrentSpeed = startSpeed;
     }
 	
@@ -155,8 +151,7 @@ public class PlayerControler : MonoBehaviour {
     {
         if(BoostClickFirst)
         {
-            Mycoroutine = StartCalculating(3);
-            StartCoroutine(Mycoroutine);
+            StartCoroutine(StartCalculating(3));
             BoostClickSecond = true;
             BoostClickFirst = false;
         }
@@ -164,34 +159,29 @@ public class PlayerControler : MonoBehaviour {
         {
             if(BoostValue > 210 && BoostValue <= 220)
             {
-                Mycoroutine2 = Bar_Effect(1, "Perfect");
                 anim.speed = MaxSpeed;
                 rideranim.speed = MaxSpeed;
-                StartCoroutine(Mycoroutine2);
+                StartCoroutine(Bar_Effect(1, "Perfect"));
             }
             else if(BoostValue > 220 && BoostValue <= 240)
             {
-                Mycoroutine2 = Bar_Effect(1, "Good");
                 anim.speed += 0.5f;
                 rideranim.speed = anim.speed + 0.5f;
-                StartCoroutine(Mycoroutine2);
+                StartCoroutine(Bar_Effect(1, "Good"));
             }
             else if(BoostValue > 240)
             {
-                Mycoroutine2 = Bar_Effect(1, "Late");
-                StartCoroutine(Mycoroutine2);
+                StartCoroutine(Bar_Effect(1, "Late"));
             }
             else if (BoostValue <= 210 && BoostValue > 200)
             {
-                Mycoroutine2 = Bar_Effect(1, "Good");
                 anim.speed += 0.5f;
                 rideranim.speed = anim.speed + 0.5f;
-                StartCoroutine(Mycoroutine2);
+                StartCoroutine(Bar_Effect(1, "Good"));
             }
             else if (BoostValue < 200)
             {
-                Mycoroutine2 = Bar_Effect(1, "Early");
-                StartCoroutine(Mycoroutine2);
+                StartCoroutine(Bar_Effect(1, "Early"));
             }
             StopCorutine = true;
             BoostClickSecond = false;

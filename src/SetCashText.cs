@@ -12,6 +12,6 @@ public class SetCashText : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        GetComponent<Text>().text = (PlayerPrefs.GetInt("Cash")).ToString();
+        GetComponent<Text>().text = PlayerPrefs.GetInt("Cash").ToString();
 	}
 }

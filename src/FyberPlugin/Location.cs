@@ -2,9 +2,6 @@ namespace FyberPlugin
 {
     public class Location
     {
-        public Location()
-        {
-        }
         public double Long { get; set; }
         public double Lat { get; set; }
     }

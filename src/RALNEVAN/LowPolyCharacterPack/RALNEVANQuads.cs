@@ -51,7 +51,7 @@ namespace RALNEVAN.LowPolyCharacterPack
             currentQuads = totalQuads;
 
             //dynamic mesh size for when generating combined meshes: We can't include more than 65535 unique verts per Unity 3.x's limit, so make multiple meshes that fit whatever texture is being generated.
-            int meshCount = Mathf.CeilToInt(((float)(totalQuads)) / ((float)quadsPerMesh));
+            int meshCount = Mathf.CeilToInt((float)totalQuads / quadsPerMesh);
             meshes = new Mesh[meshCount];
             int totalQuadsCounter = 0;
             int meshCounter = 0;
@@ -60,7 +60,7 @@ namespace RALNEVAN.LowPolyCharacterPack
             for (totalQuadsCounter = 0; totalQuadsCounter < totalQuads; totalQuadsCounter += quadsPerMesh)
             {
                 //figure out how many verts for this mesh, and also the index offset
-                int quadSize = Mathf.FloorToInt(Mathf.Clamp(totalQuads - totalQuadsCounter, 0, quadsPerMesh));
+                int quadSize = Mathf.Clamp(totalQuads - totalQuadsCounter, 0, quadsPerMesh);
 
                 meshes[meshCounter] = GetMesh(quadSize, totalQuadsCounter, totalWidth, totalHeight);
                 meshCounter += 1;
