@@ -211,7 +211,7 @@ public class PlayerControler : MonoBehaviour {
 
         StopCorutine = false;
         BoostValue = 0;
-        BoostArrows.rectTransform.anchoredPosition = new Vector3(0, 0, 0);
+        BoostArrows.rectTransform.anchoredPosition = Vector3.zero;
         BoostClickSecond = false;
         BoostClickFirst = true;
     }
@@ -236,18 +236,18 @@ public class PlayerControler : MonoBehaviour {
 
                 BoostBar.GetComponent<Animation>().Play("Perfect");
                 Textshow.GetComponent<Text>().text = "PERFECT";
-                Textshow.GetComponent<Text>().color = new Color(0, 1, 0, 1);
+                Textshow.GetComponent<Text>().color = Color.green;
                 break;
             case ("Good"):
 
                 BoostBar.GetComponent<Animation>().Play("Good");
                 Textshow.GetComponent<Text>().text = "GOOD";
-                Textshow.GetComponent<Text>().color = new Color(0, 1, 0, 1);
+                Textshow.GetComponent<Text>().color = Color.green;
                 break;
             case ("Late"):
 
                 BoostBar.GetComponent<Animation>().Play("LateAnimation");
-                Textshow.GetComponent<Text>().color = new Color(1, 0, 0, 1);
+                Textshow.GetComponent<Text>().color = Color.red;
                 Textshow.GetComponent<Text>().text = "LATE";
                 break;
             case ("Early"):
