@@ -13,11 +13,11 @@ public class LoadingPercentage2 : MonoBehaviour
 
     void Update()
     {
-        // Until async1 is set, the 0% from Start stays.
-        if (gamplaymanager.async1 != null)
+        // Until sceneLoad is set, the 0% from Start stays.
+        if (gamplaymanager.sceneLoad != null)
         {
             // Floor shows 0.996 as 99%, never rounding up to 100% early.
-            _MyText.text = Mathf.Floor(gamplaymanager.async1.progress * 100).ToString() + "%"; //Assing value to Text UI.
+            _MyText.text = Mathf.Floor(gamplaymanager.sceneLoad.progress * 100).ToString() + "%"; //Assing value to Text UI.
         }
     }
 }

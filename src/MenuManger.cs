@@ -14,7 +14,7 @@ public class MenuManger : MonoBehaviour {
 
     }
     public GameObject BuyEnergyBtn;
-    bool SoundBool;
+    bool SoundMuted;
     public GameObject MainMenu;
     public GameObject LevelSelectionMenu;
     public Text SpeedTxt;
@@ -142,7 +142,7 @@ public class MenuManger : MonoBehaviour {
             }
 
         }
-        SoundBool = PlayerPrefs.GetInt("foo") == 1;
+        SoundMuted = PlayerPrefs.GetInt("foo") == 1;
         ToggleSound();
 
     }
@@ -180,19 +180,19 @@ public class MenuManger : MonoBehaviour {
     public void Sound()
     {
         PlayerPrefs.SetInt("foo", (PlayerPrefs.GetInt("foo") == 1 ? 0 : 1));
-        SoundBool = PlayerPrefs.GetInt("foo") == 1;
+        SoundMuted = PlayerPrefs.GetInt("foo") == 1;
         ToggleSound();
     }
 
     public void ToggleSound()
     {
-        if (SoundBool)
+        if (SoundMuted)
         {
             SoundBtn.sprite = SoundOff;
             AudioListener.volume = 0;
 
         }
-        else if (!SoundBool)
+        else if (!SoundMuted)
         {
             SoundBtn.sprite = SoundOn;
             AudioListener.volume = 1;

@@ -30,7 +30,7 @@ public class PlayerControler : MonoBehaviour {
     bool ClickAgain = false;
 
     public static bool startRace = false;
-    bool once = true, once1 = true;
+    bool once = true, hintOnce = true;
 
     void OnEnable()
     {
@@ -198,12 +198,12 @@ public class PlayerControler : MonoBehaviour {
             BoostArrows.rectTransform.anchoredPosition = new Vector3(0, Mathf.Lerp(0, 300, (Time.time - startTime) / overTime), 0);
             BoostValue = BoostArrows.rectTransform.anchoredPosition.y;
 
-            if (Application.loadedLevelName == "Scene1" && once1 && BoostValue > 210 && BoostValue <= 220)
+            if (Application.loadedLevelName == "Scene1" && hintOnce && BoostValue > 210 && BoostValue <= 220)
             {
                 Time.timeScale = 0;
                 Hint.SetActive(true);
                 ClickAgain = true;
-                once1 = false;
+                hintOnce = false;
             }
 
             yield return null;

@@ -12,11 +12,11 @@ public class gamplaymanager : MonoBehaviour
     /// Cleared here because static fields survive scene loads, so a value from an earlier scene
     /// would otherwise remain.
     /// </summary>
-    public static AsyncOperation async1;
+    public static AsyncOperation sceneLoad;
     // Use this for initialization
     void Start()
     {
-        async1 = null;
+        sceneLoad = null;
         loadingmenu.gameObject.SetActive(false);
         // Restores normal time in case the previous scene was left paused.
         Time.timeScale = 1;
@@ -125,17 +125,17 @@ public class gamplaymanager : MonoBehaviour
 
     void loadlevel()
     {
-        async1 = Application.LoadLevelAsync(Application.loadedLevel);
+        sceneLoad = Application.LoadLevelAsync(Application.loadedLevel);
     }
     void loadnextlevel()
     {
-        async1 = Application.LoadLevelAsync(Application.loadedLevel + 1);
+        sceneLoad = Application.LoadLevelAsync(Application.loadedLevel + 1);
     }
 
     void levelMenu()
     {
         // Always loads build index 2, whatever level is current.
-        async1 = Application.LoadLevelAsync(2);
+        sceneLoad = Application.LoadLevelAsync(2);
     }
 
 }

@@ -69,24 +69,24 @@ namespace RALNEVAN.LowPolyCharacterPack
             return meshes;
         }
 
-        private static Mesh GetMesh(int triCount, int triOffset, int totalWidth, int totalHeight)
+        private static Mesh GetMesh(int quadCount, int quadOffset, int totalWidth, int totalHeight)
         {
             Mesh mesh = new Mesh();
             mesh.hideFlags = HideFlags.DontSave;
 
-            Vector3[] newVerts = new Vector3[triCount * 4];
-            Vector2[] newUVs = new Vector2[triCount * 4];
-            Vector2[] newUV2 = new Vector2[triCount * 4];
-            int[] newTriangles = new int[triCount * 6];
+            Vector3[] newVerts = new Vector3[quadCount * 4];
+            Vector2[] newUVs = new Vector2[quadCount * 4];
+            Vector2[] newUV2 = new Vector2[quadCount * 4];
+            int[] newTriangles = new int[quadCount * 6];
 
             //i = quad index, so vert = i * 4, tri = i * 6
-            for (int i = 0; i < triCount; i++)
+            for (int i = 0; i < quadCount; i++)
             {
                 int vertOffset = i * 4;
-                int triOffset2 = i * 6;
+                int triOffset = i * 6;
 
                 //determine an index into the textures.
-                int textureIndex = triOffset + i;
+                int textureIndex = quadOffset + i;
                 float u = Mathf.Floor(textureIndex % totalWidth) / totalWidth;
                 float v = Mathf.Floor(textureIndex / totalWidth) / totalHeight;
 
@@ -108,13 +108,13 @@ namespace RALNEVAN.LowPolyCharacterPack
                 newUV2[vertOffset + 2] = new Vector2(u, v);
                 newUV2[vertOffset + 3] = new Vector2(u, v);
 
-                newTriangles[triOffset2 + 0] = vertOffset; //0
-                newTriangles[triOffset2 + 1] = vertOffset + 1; //1
-                newTriangles[triOffset2 + 2] = vertOffset + 2; //2
+                newTriangles[triOffset + 0] = vertOffset; //0
+                newTriangles[triOffset + 1] = vertOffset + 1; //1
+                newTriangles[triOffset + 2] = vertOffset + 2; //2
 
-                newTriangles[triOffset2 + 3] = vertOffset + 1; //1
-                newTriangles[triOffset2 + 4] = vertOffset + 2; //2
-                newTriangles[triOffset2 + 5] = vertOffset + 3; //3
+                newTriangles[triOffset + 3] = vertOffset + 1; //1
+                newTriangles[triOffset + 4] = vertOffset + 2; //2
+                newTriangles[triOffset + 5] = vertOffset + 3; //3
             }
 
             mesh.vertices = newVerts;
